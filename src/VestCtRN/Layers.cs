@@ -1,0 +1,9 @@
+namespace VestCtRN
+{
+	internal class Layers
+	{
+		public Layers()
+		{
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using VestCtRN.Properties;
+
+namespace VestCtRN
+{
+    class Tratt
+    {
+        public Tratt()
+        {
+        return;
+        }
+    }
+}
