@@ -15,8 +15,8 @@ namespace VestCtRN {
 
       private IWriter newWriter() {
          if(FlagsConversione.gOptUseTmpFileStreams) {
-            string aFilePathNom = Path.GetTempPath() + "\\" + WriterComposto._newWriterFileNameBase +
-                                 WriterComposto._newWriterNum.ToString("00000") + ".tmp";
+            string aFilePathNom = Path.Combine(Path.GetTempPath(), WriterComposto._newWriterFileNameBase +
+                                 WriterComposto._newWriterNum.ToString("00000") + ".tmp");
             WriterComposto._newWriterNum++;
             return new mixedWriter(aFilePathNom);
             }

@@ -1,6 +1,5 @@
 using System.Windows.Forms ;
 using System.Xml.Serialization ;
-using TSLib ;
 using System.Collections ;
 
 namespace VestCtRN

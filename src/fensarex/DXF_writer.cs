@@ -94,10 +94,12 @@ namespace VestCtRN
                     _sbr2Linee.Append("0\r\nENDSEC\r\n");
                     _sbr1Aree.Append("0\r\nENDSEC\r\n");
                     //
-                    testa_objectsSection(_sbr4Testi);
-                    testa_objectsSection(_sbr3Punti);
-                    testa_objectsSection(_sbr2Linee);
-                    testa_objectsSection(_sbr1Aree);
+                    if (FlagsConversione.gbR14 > 0) {
+                        testa_objectsSection(_sbr4Testi);
+                        testa_objectsSection(_sbr3Punti);
+                        testa_objectsSection(_sbr2Linee);
+                        testa_objectsSection(_sbr1Aree);
+                    }
                     //
                     this._sbr4Testi.Append("0\r\nEOF\r\n");
                     this._sbr3Punti.Append("0\r\nEOF\r\n");
@@ -222,9 +224,6 @@ namespace VestCtRN
             ((WriterComposto)_sbr1Aree).Append(_sbrEnt1Aree);
         }
         internal tRepertorioLayerEntry gRepertorioLayGet(tLayerInfo aLayInfo, bool bCrealo) {
-            if(!FlagsConversione.gbOpt_ClasseOut[aLayInfo.classe]) {
-                return null;
-            }
             tRepertorioLayerEntry lrle = (tRepertorioLayerEntry)gRepertorioLayHash[aLayInfo.hashKey];
             if (bCrealo) {
                 if (lrle == null) {
@@ -1765,6 +1764,7 @@ namespace VestCtRN
         internal void dxf_init()
         {
             this.gRepertorioLayHash.Clear();
+            LTyp.gDescrTratteggi.Clear();
             this.gLngProgEntNum = DXF_writer.gcLngProgEntNumInit;
             this.giIdStyleShx = -1;
             this.gLngProgStyleDefault = 0;
@@ -2309,6 +2309,38 @@ namespace VestCtRN
             }
             lsbr.Append("\r\n40\r\n");
             lsbr.Append(intlFormat(R,"########0.##"));
+            lsbr.Append("\r\n");
+        }
+        internal void dxf_solido(string la, double x1, double y1, double x2, double y2, double x3, double y3, double z, double spessore, char aTipo) {
+            IWriter lsbr = this.getEntityStringBuilder(aTipo);
+            lsbr.Append("0\r\nSOLID\r\n");
+            this.dxf_writeProgEntNum(lsbr);
+            if (FlagsConversione.gbR14 > 0) {
+                // entity kind section
+                lsbr.Append("100\r\nAcDbEntity\r\n");
+            }
+            lsbr.Append("8\r\n");
+            lsbr.Append(la);
+            if (FlagsConversione.gbR14 > 0) {
+                lsbr.Append("\r\n100\r\nAcDbTrace");
+            }
+            // triangolo: il quarto vertice ripete il terzo
+            double[] x = { x1, x2, x3, x3 };
+            double[] y = { y1, y2, y3, y3 };
+            for (int i = 0; i < 4; i++) {
+                lsbr.Append("\r\n1" + i + "\r\n");
+                lsbr.Append(intlFormat(x[i], "########0.##"));
+                lsbr.Append("\r\n2" + i + "\r\n");
+                lsbr.Append(intlFormat(y[i], "########0.##"));
+                if (FlagsConversione.gOpt_quote) {
+                    lsbr.Append("\r\n3" + i + "\r\n");
+                    lsbr.Append(intlFormat(z, "########0.##"));
+                }
+            }
+            if (spessore != 0) {
+                lsbr.Append("\r\n39\r\n");
+                lsbr.Append(intlFormat(spessore, "#0.##"));
+            }
             lsbr.Append("\r\n");
         }
         internal void dxf_linea(string la,

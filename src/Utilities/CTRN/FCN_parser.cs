@@ -8,7 +8,7 @@ namespace VestCtRN
 {
     class FCN_parser
     {
-        internal static string _sSemePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Substring(6);
+        internal static string _sSemePath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
         internal string outDir
         {
@@ -66,7 +66,7 @@ namespace VestCtRN
             _result.numWarnings = 0;
             _result.numFCN_righeLette = 0;
 
-            _sSemePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Substring(6);
+            _sSemePath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             _geom = null;
         }
         private void resetFileInput()
@@ -506,12 +506,12 @@ namespace VestCtRN
         }
         private void initNORLEBEX_grafismi(string aSemePath)
         {
-            LTyp.LTypInput(aSemePath + "\\" + FlagsConversione.gstrPathNameLin);
+            LTyp.LTypInput(Path.Combine(aSemePath, FlagsConversione.gstrPathNameLin));
             for (int iInd = 0; iInd < _geom.Pat.gNORLEBEXPatInd.Length; iInd++)
             {
                 _geom.Pat.gNORLEBEXPatInd[iInd] = -1;
             }
-            _geom.Pat.PatInput(aSemePath + "\\" + FlagsConversione.gstrPathNamePat);
+            _geom.Pat.PatInput(Path.Combine(aSemePath, FlagsConversione.gstrPathNamePat));
             for (int iPat = 0; iPat <= _geom.Pat.giLastPat; iPat++)
             {
                 string sNomPat = _geom.Pat.gPats[iPat].nom;
@@ -534,7 +534,7 @@ namespace VestCtRN
                 lserr = "ottieni file info";
                 FileInfo ifi = new FileInfo(_FCN_pathname);
                 _FCNFileLength = ifi.Length;
-                slpath = ifi.Directory.FullName + "\\";
+                slpath = ifi.Directory.FullName + Path.DirectorySeparatorChar;
                 slname = ifi.Name;
                 _sDateTimeIn = ifi.CreationTime.ToString("dd/MM/yyyy HH:mm:ss");
 
@@ -593,14 +593,14 @@ namespace VestCtRN
                 if (_FlagsConversione_gb5000)
                 {
                     _strLayPrimoImpianto = "000";
-                    _sSemePathName = _sSemePath + "\\Sim5000.dxf";
+                    _sSemePathName = Path.Combine(_sSemePath, "Sim5000.dxf");
                     ss = slname.Substring(1, 6);
                     ss += cultPar;
                 }
                 else
                 {
                     _strLayPrimoImpianto = "222";
-                    _sSemePathName = _sSemePath + "\\Sim25000.dxf";
+                    _sSemePathName = Path.Combine(_sSemePath, "Sim25000.dxf");
                     ss = slname.Substring(3, 3);
                     ss += cultPar;
 
@@ -742,18 +742,18 @@ namespace VestCtRN
                 if (_FlagsConversione_gb5000)
                 {//5000
                     FlagsConversione.imposta_5000();
-                    FlagsConversione.gstrLTypeNom_AreaRoccia = "NORLEBEX05167";
-                    FlagsConversione.gstrLTypeNom_TL_R1 = "NORLEBEX05165";
-                    FlagsConversione.gstrLTypeNom_TL_R2 = "NORLEBEX05166";
-                    FlagsConversione.gstrLTypeNom_Hidden = "NORLEBEX05168";
+                    FlagsConversione.gstrLTypeNom_AreaRoccia = "FVG05167";
+                    FlagsConversione.gstrLTypeNom_TL_R1 = "FVG05165";
+                    FlagsConversione.gstrLTypeNom_TL_R2 = "FVG05166";
+                    FlagsConversione.gstrLTypeNom_Hidden = "FVG05168";
                 }
                 else
                 {//25000
                     FlagsConversione.imposta25000();
-                    FlagsConversione.gstrLTypeNom_AreaRoccia = "NORLEBEX25167";
-                    FlagsConversione.gstrLTypeNom_TL_R1 = "NORLEBEX25165";
-                    FlagsConversione.gstrLTypeNom_TL_R2 = "NORLEBEX25166";
-                    FlagsConversione.gstrLTypeNom_Hidden = "NORLEBEX25168";
+                    FlagsConversione.gstrLTypeNom_AreaRoccia = "FVG25167";
+                    FlagsConversione.gstrLTypeNom_TL_R1 = "FVG25165";
+                    FlagsConversione.gstrLTypeNom_TL_R2 = "FVG25166";
+                    FlagsConversione.gstrLTypeNom_Hidden = "FVG25168";
                 }
                 Global.gstrLayPrimoImpianto = _strLayPrimoImpianto;
                 sl = "verifico nuovamente se il file esiste già";

@@ -2074,7 +2074,7 @@ namespace VestCtRN
 			_DXF_writer = aparentParser._DXF_writer;
 			gPoligonale = new Poligonale(this);
 			Pat = new Pat(_DXF_writer);
-			Triang = new Triang();
+			Triang = new Triang(_DXF_writer);
 		}
 
 
