@@ -24,7 +24,6 @@ namespace VestCtRN
         internal static int Main(string[] args)
         {
             FlagsConversione.gsOutputPath = "";
-            FlagsConversione.gbOpt_ClasseOut = new bool[10];
             string lsClassi = "0123456789";
             FlagsConversione.gOpt_quote = false;
             FlagsConversione.gOpt_vest = false;
