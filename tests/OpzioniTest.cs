@@ -106,6 +106,20 @@ namespace VestCtRN.Tests
         }
 
         [Fact]
+        public void MixedWriter_TestoGrandeNelFileTemporaneoPoiCancellato()
+        {
+            string lTmp = Path.Combine(outDir, "misto.tmp"), lOut = Path.Combine(outDir, "misto.txt");
+            string[] lRighe = Enumerable.Range(0, 1100).Select(i => i + new string('x', 1000) + "à\r\n").ToArray();
+            mixedWriter m = new mixedWriter(lTmp);
+            foreach (string r in lRighe) m.Append(r);
+            Assert.True(File.Exists(lTmp));
+            using (StreamWriter sw = new StreamWriter(lOut, false, Global.gEncoding)) Assert.True(m.writeToFileStream(sw));
+            m.Dispose();
+            Assert.Equal(string.Concat(lRighe), File.ReadAllText(lOut, Global.gEncoding));
+            Assert.False(File.Exists(lTmp));
+        }
+
+        [Fact]
         public void R14_HatchAssociativoConIlSuoPattern()
         {
             Assert.Equal(0, Esegui("-r14", F5000));
