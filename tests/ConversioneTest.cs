@@ -54,6 +54,28 @@ namespace VestCtRN.Tests
         }
 
         [Fact]
+        public void VerticeConCodiceDiTestoEPuntoInUltimaRiga_FoglioConvertito()
+        {
+            // il vertice con codice 81 salta le righe del suo testo; il punto letto in anticipo come ultima riga si converte
+            Assert.Equal(0, Esegui(Fcn("C066153.fcn",
+                "5L000SPV038000500 10003000 015000 81 00", "100100000000000000005000000000", "CASA ROSSA",
+                "2P000FOV038010000 10010000 015000 11 00", "2P000FOV038020000 10020000 015000 11 00")));
+            Assert.Equal(1, Global.gResults.Single().numWarnings);
+            Assert.Equal(new[] { "5100100", "5100200" }, Leggi("066153aS.dxf").Di("INSERT", "2P000FO").Select(i => i["20"]));
+        }
+
+        [Fact]
+        public void CondottaForzataConTrattoNascosto_SagomaDeiSoliTrattiVisibili()
+        {
+            Assert.Equal(0, Esegui(Fcn("C066152.fcn",
+                "6L000CFV038000000 10005000 015000 21 00", "6L000CFV038002000 10005000 015000 22 00", "6L000CF 038004000 10005000 015000 22 00",
+                "6L000CFV038006000 10005000 015000 22 00", "6L000CFV038008000 10005000 015000 23 00")));
+            Dxf d = Leggi("066152aS.dxf");
+            Assert.Equal(new[] { 2, 3 }, d.Polilinee("6L000CF").Select(p => p.Count));
+            Assert.Equal(new[] { 2, 2, 3, 3 }, d.Polilinee("X6L000CF").Select(p => p.Count));
+        }
+
+        [Fact]
         public void DueScaleInUnaCorsa_OgniFoglioComeDaSolo()
         {
             Assert.Equal(0, Esegui(F5000, F25000));

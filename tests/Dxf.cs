@@ -69,6 +69,14 @@ namespace VestCtRN.Tests
 
         public Dxf Leggi(string aNome) { return new Dxf(Path.Combine(outDir, aNome)); }
 
+        // scrive nella cartella di output un foglio FCN fatto a mano e ne rende il percorso
+        public string Fcn(string aNome, params string[] aRighe)
+        {
+            string lFile = Path.Combine(outDir, aNome);
+            File.WriteAllText(lFile, string.Join("\r\n", aRighe) + "\r\n", Encoding.GetEncoding(1252));
+            return lFile;
+        }
+
         public void Dispose()
         {
             FlagsConversione.gbOverwriteAll = false;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -26,6 +27,11 @@ namespace VestCtRN.Tests
             Assert.True(d.Di("LINE", "1L000CA").Count() > 10);
             Assert.Equal("CONTINUOUS", d.Di("LAYER").Single(l => l["2"] == "1L000CA")["6"]);
             Assert.Equal(9, d.Di("LINE", "X7L000MD").Count());
+            // sulla spline raffittita i tratti (5 m) avanzano lungo la linea e non ne escono
+            Assert.Equal(0, Esegui("-vest", Fcn("C066151.fcn", "1L000CAV038000000 10005000 015500 31 00", "1L000CAV038002000 10006000 015500 32 00",
+                "1L000CAV038004000 10005000 015500 32 00", "1L000CAV038006000 10006000 015500 32 00", "1L000CAV038008000 10005000 015500 33 00")));
+            Assert.All(Leggi("066151_S.dxf").Di("LINE", "1L000CA"), l => Assert.True(l.D("10") <= l.D("11") && l.D("11") <= 2380080
+                && Math.Sqrt(Math.Pow(l.D("11") - l.D("10"), 2) + Math.Pow(l.D("21") - l.D("20"), 2)) <= 5.001, l["10"] + " " + l["11"]));
         }
 
         [Fact]
@@ -133,6 +139,12 @@ namespace VestCtRN.Tests
             Ent pieno = d.Di("HATCH", "X4A000ED").Single();
             Assert.Equal(new[] { "SOLID", "1", "6" }, new[] { pieno["2"], pieno["70"], pieno["93"] });
             Assert.Empty(d.Di("SOLID"));
+            // handle esadecimali, tutti diversi e sotto $HANDSEED, compresi quelli della sezione OBJECTS
+            List<string[]> testa = d.e.First(x => x.tipo == "SECTION").g;
+            int seme = Convert.ToInt32(testa[testa.FindIndex(p => p[1] == "$HANDSEED") + 1][1], 16);
+            List<int> handle = d.e.Where(x => x.tipo != "SECTION" && x["5"] != null).Select(x => Convert.ToInt32(x["5"], 16)).ToList();
+            Assert.Equal(handle.Count, handle.Distinct().Count());
+            Assert.All(handle, n => Assert.True(n < seme));
         }
 
         [Fact]

@@ -131,6 +131,7 @@ namespace VestCtRN {
          internal IWriter Corrente { get { return _lsbCurrent; } } 
 
          internal void _Dispose() { 
+            if(!_q.Contains(_lsbCurrent)) { _q.Enqueue(_lsbCurrent); }
             foreach(IWriter aw in _q) {
                try { aw.Dispose(); }
                catch(System.Exception){}

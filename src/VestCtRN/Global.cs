@@ -50,7 +50,7 @@ namespace VestCtRN
                     case 1:
                         break;
                     default:
-                        if (aRepresentation.IndexOf(",") > 0 && aRepresentation.IndexOf(".") > 0 || aRepresentation.Substring(aRepresentation.Length - strSplit[strSplit.Length -1].Length - 1, 1) != " ")
+                        if (aRepresentation.IndexOf(",") > 0 && aRepresentation.IndexOf(".") > 0 && aRepresentation.Substring(aRepresentation.Length - strSplit[strSplit.Length -1].Length - 1, 1) != " ")
                         {
                             string numPart = strSplit[strSplit.Length - 1];
                             Array.Resize<string>(ref strSplit, strSplit.Length - 1);

@@ -16,7 +16,12 @@ namespace VestCtRN
             try {
                 aDescrTratteggio = LTyp.gDescrTratteggi[cod_lin];
                 if (aDescrTratteggio != null) {
-                  return true;
+                  //gia' caricato: la validita' per la scala si ricalcola su una scheda di appoggio, poi la cache torna com'era
+                  descrTratteggio lVerifica = null;
+                  LTyp.gDescrTratteggi.Remove(cod_lin);
+                  bool lValido = param_codLin(ref lVerifica, cod_lin);
+                  LTyp.gDescrTratteggi[cod_lin] = aDescrTratteggio;
+                  return lValido;
               }
             } catch {
             }
@@ -69,7 +74,7 @@ namespace VestCtRN
 						return cod_lin == 3;
 					}
 					else {
-						return cod_lin == 3;
+						return cod_lin == 25;
 					}
 				case 4:
 					//tratteggiato
@@ -362,7 +367,7 @@ namespace VestCtRN
 						aDescrTratteggio.gTrt_n = 1;
 						aDescrTratteggio.gTrt[1].a = 8 * FlagsConversione.gdScala;
 						aDescrTratteggio.gTrt[1].b = 2 * FlagsConversione.gdScala;
-						return FlagsConversione.gb5000;
+						return !FlagsConversione.gb5000;
 					}
 					else {
 						aDescrTratteggio.gLin_dWid = 0.25 * FlagsConversione.gdPltScala;

@@ -16,10 +16,10 @@ namespace VestCtRN
 
         internal List<tipoPat> gPats = new List<tipoPat>();
         internal int giLastPat = -1;
-        internal int[] gNORLEBEXPatInd = new int[41];
-        //per ogni indice di campitura di Param (gArea_PatIndInd) la posizione del pattern in gPats:
+        //per ogni indice di campitura di Param (gArea_PatIndInd) la posizione del pattern in gPats, da FCN_parser.initNORLEBEX_grafismi:
         //il numero del pattern sono gli ultimi tre caratteri del nome (FVG05nnn, FVG25nnn); 0 e' la campitura piena
-        internal int[] gFVGPatInd = new int[41];
+        internal int[] gNORLEBEXPatInd = new int[41];
+        internal int[] gFVGPatInd { get { return gNORLEBEXPatInd; } }
         private DXF_writer _DXF_writer;
 
         internal Pat(DXF_writer aDXF_writer)
@@ -34,10 +34,6 @@ namespace VestCtRN
             try
             {
                 gPats.Clear();
-                for (int i = 0; i < gFVGPatInd.Length; i++)
-                {
-                    gFVGPatInd[i] = -1;
-                }
                 re = new StreamReader(filePatNom, Global.gEncoding);
                 RowCount = 0;
                 tipoPat pat1 = null;
@@ -54,11 +50,6 @@ namespace VestCtRN
                         pat1.nom = s[0].Substring(1).Trim();
                         pat1.descr = s.Length > 1 ? s[1].Trim() : "";
                         gPats.Add(pat1);
-                        int iNumPat;
-                        if (pat1.nom.Length > 3 && int.TryParse(pat1.nom.Substring(pat1.nom.Length - 3), out iNumPat) && iNumPat < gFVGPatInd.Length)
-                        {
-                            gFVGPatInd[iNumPat] = gPats.Count - 1;
-                        }
                     }
                     else if (pat1 == null)
                     {

@@ -73,9 +73,6 @@ namespace VestCtRN
             try {
                 testa_block_records_popola();
                 //
-                this._sbrHandSeed.Append(nextProgEntNum().ToString("X"));
-                this._sbrHandSeed.Append("\r\n");
-                //
                 if (!FlagsConversione.gbSeparaDXFALPT) {
                     this._sbr.Append(this._sbr1Aree);
                     this._sbr.Append(this._sbr2Linee);
@@ -87,8 +84,6 @@ namespace VestCtRN
                     }
                     this._sbr.Append("0\r\nEOF\r\n");
                 } else {
-                    _sbr.writeTo4writers(_sbrHead4Testi, _sbrHead3Punti, _sbrHead2Linee, _sbrHead1Aree);
-                    //
                     _sbr4Testi.Append("0\r\nENDSEC\r\n");
                     _sbr3Punti.Append("0\r\nENDSEC\r\n"); ;
                     _sbr2Linee.Append("0\r\nENDSEC\r\n");
@@ -105,6 +100,12 @@ namespace VestCtRN
                     this._sbr3Punti.Append("0\r\nEOF\r\n");
                     this._sbr2Linee.Append("0\r\nEOF\r\n");
                     this._sbr1Aree.Append("0\r\nEOF\r\n");
+                }
+                //il seme degli handle dopo le sezioni OBJECTS, che ne riservano altri; poi l'intestazione va nei file separati
+                this._sbrHandSeed.Append(nextProgEntNum().ToString("X"));
+                this._sbrHandSeed.Append("\r\n");
+                if (FlagsConversione.gbSeparaDXFALPT) {
+                    _sbr.writeTo4writers(_sbrHead4Testi, _sbrHead3Punti, _sbrHead2Linee, _sbrHead1Aree);
                 }
             } catch (Exception e) {
                 err = "errore gestion ememoria per " + this._objFilePathNom.logDescr + " : " + e.Message ;
@@ -288,30 +289,30 @@ namespace VestCtRN
             asbr.Append("0\r\n");
             asbr.Append("DICTIONARY\r\n");
             asbr.Append("5\r\n");
-            asbr.Append(ll2.ToString());
+            asbr.Append(ll2.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("100\r\n");
             asbr.Append("AcDbDictionary\r\n");
             asbr.Append("3\r\n");
             asbr.Append("ACAD_GROUP\r\n");
             asbr.Append("350\r\n");
-            asbr.Append(ll3.ToString());
+            asbr.Append(ll3.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("3\r\n");
             asbr.Append("ACAD_MLINESTYLE\r\n");
             asbr.Append("350\r\n");
-            asbr.Append(ll4.ToString());
+            asbr.Append(ll4.ToString("X"));
             asbr.Append("\r\n");
             // -- dizionario ACAD_GROUP
             asbr.Append("0\r\n");
             asbr.Append("DICTIONARY\r\n");
             asbr.Append("5\r\n");
-            asbr.Append(ll3.ToString());
+            asbr.Append(ll3.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("102\r\n");
             asbr.Append("{ACAD_REACTORS\r\n");
             asbr.Append("330\r\n");
-            asbr.Append(ll2.ToString());
+            asbr.Append(ll2.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("102\r\n");
             asbr.Append("}\r\n");
@@ -321,12 +322,12 @@ namespace VestCtRN
             asbr.Append("0\r\n");
             asbr.Append("DICTIONARY\r\n");
             asbr.Append("5\r\n");
-            asbr.Append(ll4.ToString());
+            asbr.Append(ll4.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("102\r\n");
             asbr.Append("{ACAD_REACTORS\r\n");
             asbr.Append("330\r\n");
-            asbr.Append(ll2.ToString());
+            asbr.Append(ll2.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("102\r\n");
             asbr.Append("}\r\n");
@@ -335,18 +336,18 @@ namespace VestCtRN
             asbr.Append("3\r\n");
             asbr.Append("STANDARD\r\n");
             asbr.Append("350\r\n");
-            asbr.Append(ll5.ToString());
+            asbr.Append(ll5.ToString("X"));
             asbr.Append("\r\n");
             // -- MLINESTYLE STANDARD
             asbr.Append("0\r\n");
             asbr.Append("MLINESTYLE\r\n");
             asbr.Append("5\r\n");
-            asbr.Append(ll5.ToString());
+            asbr.Append(ll5.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("102\r\n");
             asbr.Append("{ACAD_REACTORS\r\n");
             asbr.Append("330\r\n");
-            asbr.Append(ll4.ToString());
+            asbr.Append(ll4.ToString("X"));
             asbr.Append("\r\n");
             asbr.Append("102\r\n");
             asbr.Append("}\r\n");
@@ -1721,7 +1722,7 @@ namespace VestCtRN
                         }
                     } else if (lsin.StartsWith("E")) {
                         if (lsin.StartsWith("ENDSEC")) {
-                            this._sbr.Append(lsin);
+                            this._sbr.Append(lsin + "\r\n");
                             return;
                         } else if (lsin.StartsWith("ENDTAB")) {
                             // stile per i simboli shape dei tipi linea
@@ -1748,10 +1749,10 @@ namespace VestCtRN
                             this._sbr.Append("\r\n");
                             return;
                         } else {
-                            this._sbr.Append(lsin);
+                            this._sbr.Append(lsin + "\r\n");
                         }
                     } else {
-                        this._sbr.Append(lsin);
+                        this._sbr.Append(lsin + "\r\n");
                     }
                 } else {
                     lsin = lfisr.ReadLine().Trim();

@@ -296,25 +296,26 @@ namespace VestCtRN
             _gFCNRigheLette++;
             UII.AvanzamentoSetAddBytes(wSeguito.Length, _gFCNRigheLette);
             w += wSeguito;
-            _t.nCar = int.Parse(w.Substring(40, 4));
-            _t.vertice = int.Parse(w.Substring(39, 1));
+            int nCar = int.Parse(w.Substring(40, 4));
 
             if (_t != null)
             {
+                _t.nCar = nCar;
+                _t.vertice = int.Parse(w.Substring(39, 1));
                 _t.x1 = double.Parse(w.Substring(44, 6));
                 _t.y1 = double.Parse(w.Substring(50, 6));
                 _t.x2 = double.Parse(w.Substring(56, 7));
                 _t.y2 = double.Parse(w.Substring(63, 6));
                 _t.ang = 90.0 * _t.x2 / 10000.0;
             }
-            int ic40 = (int)(System.Math.Ceiling(_t.nCar / 39.0));
+            int ic40 = (int)(System.Math.Ceiling(nCar / 39.0));
             for (int iTxt = 1; iTxt <= ic40; iTxt++)
             {
                 w = _fisr.ReadLine();
                 _gFCNRigheLette++;
                 UII.AvanzamentoSetAddBytes(w.Length, _gFCNRigheLette);
-                if (FlagsConversione.gbOpt_ClasseOut[_t.classe] && FlagsConversione.gOpt_storico 
-                    || _t.flagAggiornamento != 'C')
+                if (_t != null && (FlagsConversione.gbOpt_ClasseOut[_t.classe] && FlagsConversione.gOpt_storico 
+                    || _t.flagAggiornamento != 'C'))
                 {//puo' accader e che le classi siano escluse ma la stringa sia comunque necessaria
                     _DXF_writer.dxf_testo(
                         _t.layerLayers.layerOutput, _t.X, _t.Y, _t.z, _t.ang, w.Trim(), iTxt,
@@ -417,7 +418,7 @@ namespace VestCtRN
         {
             w = null;
             resetFileInput();
-            while ((!Global.gCancelledByUser) && !_fisr.EndOfStream)
+            while ((!Global.gCancelledByUser) && (!_fisr.EndOfStream || !string.IsNullOrEmpty(w)))
             {
                 if (w == null || w.Length == 0)
                 {
@@ -515,7 +516,7 @@ namespace VestCtRN
             for (int iPat = 0; iPat <= _geom.Pat.giLastPat; iPat++)
             {
                 string sNomPat = _geom.Pat.gPats[iPat].nom;
-                if (sNomPat.ToUpper().Substring(0, 3) == "NORLEBEX" && sNomPat.Length == 8)
+                if (sNomPat.Length == 8 && sNomPat.ToUpper().Substring(0, 3) == "FVG")
                 {//il numero del pattern sono gli ultimi tre caratteri del nome
                     int iNumPat = int.Parse(sNomPat.Substring(sNomPat.Length - 3));
                     _geom.Pat.gNORLEBEXPatInd[iNumPat] = iPat;
@@ -903,6 +904,10 @@ namespace VestCtRN
             }
             finally
             {
+                if (_fisr != null)
+                {
+                    _fisr.Close();
+                }
                 try
                 {
                     _DXF_writer.Dispose();

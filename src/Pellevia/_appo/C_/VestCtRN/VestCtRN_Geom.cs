@@ -804,7 +804,7 @@ namespace VestCtRN
 						//--	---sagoma muro:
 						//--	gStrana_dd è il rientro del muro
 						var lReverseOfsSgn = true;
-						dxf_poly2Offset(lsbr, _iPoligonaleVNum, gPoligonale, _DescrTratteggio.gStrana_dDd, lReverseOfsSgn);
+						dxf_poly2Offset(lsbr, n, p, _DescrTratteggio.gStrana_dDd, lReverseOfsSgn);
 						break;
 					case eStranaTipo.eStranaBaffiUguali:
 
@@ -1269,7 +1269,7 @@ namespace VestCtRN
 							if (FlagsConversione.gOpt_quote)
 							{
 								ofzPortante = trt_zeta(len2 + _DescrTratteggio.gStrana_dDd1, contatoreDiPassoTrattopasso, p);
-								_ParentGeom._DXF_writer.dxf_linea(lay, xBase, yBase, ofzPortante, xTip, yTip, ofzPortante, lsbr);
+								_ParentGeom._DXF_writer.dxf_linea(layStr, xBase, yBase, ofzPortante, xTip, yTip, ofzPortante, lsbr);
 							}
 							else
 							{
@@ -1290,7 +1290,7 @@ namespace VestCtRN
 							if (FlagsConversione.gOpt_quote)
 							{
 								ofzPortante = trt_zeta(len2 + _DescrTratteggio.gStrana_dDd1, contatoreDiPassoTrattopasso, p);
-								_ParentGeom._DXF_writer.dxf_linea(lay, xBase, yBase, ofzPortante, xTip, yTip, ofzPortante, lsbr);
+								_ParentGeom._DXF_writer.dxf_linea(layStr, xBase, yBase, ofzPortante, xTip, yTip, ofzPortante, lsbr);
 							}
 							else
 							{
@@ -1441,6 +1441,7 @@ namespace VestCtRN
 						ang = ang_primo(n, ref p, ang * 0.017453292519943278);
 						break;
 					case gc_tratt_ang_flag.gc_tratt_ang_none:
+						ang = ang * 0.017453292519943278;
 						break;
 				}
 
@@ -1718,7 +1719,7 @@ namespace VestCtRN
 				pgTmp[3] = b;
 				var c = gPoligonale[3];
 				var d = gPoligonale[4];
-				var pIndice = pgTmp[2];
+				var pIndice = pgTmp[3];
 				for (var i = 2; i <= _iPoligonaleVNum - 2; i++)
 				{
 					d = gPoligonale[i + 2];
@@ -1730,8 +1731,9 @@ namespace VestCtRN
 					c = d;
 				}
 				var pEnd = (_iPoligonaleVNum - 1) * 2;
-				a = b;
+				a = pIndice;
 				b = d.Clone();
+				b.progressiva_piana = a.progressiva_piana + b.len_lato_precedente;
 				pgTmp[pEnd] = a;
 				pgTmp[pEnd] = ptMedio(a, b, abFlagIterpolatoPerInterpolato);
 				b.len_lato_precedente /= 2;
@@ -1957,7 +1959,7 @@ namespace VestCtRN
 					}
 					if (pSx.X == pDx.X)
 					{
-						if (X == pSx.X)
+						if (X == pSx.X && Y >= System.Math.Min(pSx.Y, pDx.Y) && Y <= System.Math.Max(pSx.Y, pDx.Y))
 						{
 							return false;
 						}
