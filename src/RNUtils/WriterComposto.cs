@@ -4,7 +4,7 @@ using System.IO;
 
 namespace VestCtRN {
    internal class WriterComposto : IWriter {
-      private static string _newWriterFileNameBase = "VestCN";
+      private static string _newWriterFileNameBase = "VestCN" + Process.GetCurrentProcess().Id + "_";
       private static int _newWriterNum = 1;
 
       internal IWriter _lsbCurrent;
