@@ -1,6 +1,5 @@
-internal enum eConversioneResult { eOk = 0,      eCancelledByUser=1,eAbort = 2,       eMissing=4,        eNonProcessato = 8   }
-
 namespace VestCtRN {
+ internal enum eConversioneResult { eOk = 0,      eCancelledByUser=1,eAbort = 2,       eMissing=4,        eNonProcessato = 8   }
 
  internal enum DialogYesNoAllresult {   Yes = 6,
    No = 7,
