@@ -2231,8 +2231,8 @@ namespace VestCtRN
 
             double yy;
             double xx;
-            double ch_cos = Math.Cos((ang * 3.14159265358979) / 180);
-            double ch_sin = Math.Sin((ang * 3.14159265358979) / 180);
+            double ch_cos = Math.Cos((ang * Geom.piGreco) / 180);
+            double ch_sin = Math.Sin((ang * Geom.piGreco) / 180);
 
                 // le righe successive alla prima sono spostate perpendicolarmente al testo
                 yy = Y - 1.7 * (num-1) * aText_dh * ch_cos;

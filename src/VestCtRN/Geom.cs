@@ -129,7 +129,7 @@ namespace VestCtRN
 		{
 			
 			private const int ciPolyMaxNumVerticiInitial = 8192;
-			internal poligonale[] gPoligonale = ((poligonale[]) (System.Array.CreateInstance(typeof(poligonale), 8192)));
+			internal poligonale[] gPoligonale = new poligonale[ciPolyMaxNumVerticiInitial];
 			internal int _iPoligonaleVNum;
 			//--    Geom di appartenenza
 			private Geom _ParentGeom;
@@ -263,7 +263,7 @@ namespace VestCtRN
 				_iIsSpline = enumSplineType.ciSplineNone;
 			}
 
-			private int giPolyMaxNumVertici = 8191;
+			private int giPolyMaxNumVertici = ciPolyMaxNumVerticiInitial - 1;
 
 			internal void Reset(punto ap)
 			{
@@ -280,7 +280,7 @@ namespace VestCtRN
 				{
 					//--	incrementa di altri 8192 lvl2DVerticiNum
 					giPolyMaxNumVertici += ciPolyMaxNumVerticiInitial;
-					var a = ((poligonale[]) (System.Array.CreateInstance(typeof(poligonale), giPolyMaxNumVertici + 1)));
+					var a = new poligonale[giPolyMaxNumVertici + 1];
 					gPoligonale.CopyTo(a, 0);
 					gPoligonale = a;
 				}
@@ -383,7 +383,7 @@ namespace VestCtRN
 						}
 						else
 						{
-							var temp = ((poligonale[])(System.Array.CreateInstance(typeof(poligonale), _iPoligonaleVNum + 1)));
+							var temp = new poligonale[_iPoligonaleVNum + 1];
 							var PolyInfo = new PolyInfoToken(this);
 							PolyInfo.bIsClosed = false;
 							
@@ -685,8 +685,8 @@ namespace VestCtRN
 			{
 				//--  scrive le due polilinee parallele alla poligonale, a distanza w
 
-				var axA = ((poligonale[])(System.Array.CreateInstance(typeof(poligonale), n + 1)));
-				var axB = ((poligonale[]) (System.Array.CreateInstance(typeof(poligonale), n + 1)));
+				var axA = new poligonale[n + 1];
+				var axB = new poligonale[n + 1];
 
 				var pPrev = p[1];
 				var pThis = p[2];
@@ -1456,7 +1456,7 @@ namespace VestCtRN
 				
 				for (int flagru = 1; flagru <= flagLinOrto; flagru++)
 				{
-					tPoint2d[] pruot = ((tPoint2d[]) (System.Array.CreateInstance(typeof(tPoint2d), new long[]{n + 1})));
+					tPoint2d[] pruot = new tPoint2d[n + 1];
 
 					for (ii = 1; ii <= n; ii++)
 					{
@@ -1467,7 +1467,7 @@ namespace VestCtRN
 					
 					var MaxY = 300;
 					//--	(max y usate..)
-					var QQAscissa = ((double[]) (System.Array.CreateInstance(typeof(double), MaxY)));
+					var QQAscissa = new double[MaxY];
 					x = xMin + 0.000001 - _DescrAreaFill.gArea_dDistLinee;
 					while (x < xMax)
 					{
@@ -1485,7 +1485,7 @@ namespace VestCtRN
 									{
 										//--	aumentiamo y max usate
 										MaxY += 300;
-										var tmp = ((double[]) (System.Array.CreateInstance(typeof(double), MaxY)));
+										var tmp = new double[MaxY];
 										QQAscissa.CopyTo(tmp, 0);
 										QQAscissa = tmp;
 									}
@@ -1709,7 +1709,7 @@ namespace VestCtRN
 					return;
 				}
                 
-				var pgTmp = ((poligonale[]) (System.Array.CreateInstance(typeof(poligonale), _iPoligonaleVNum * 2)));
+				var pgTmp = new poligonale[_iPoligonaleVNum * 2];
 				pgTmp[0] = gPoligonale[0];
 				var a = gPoligonale[1];
 				pgTmp[1] = a;
@@ -1747,7 +1747,7 @@ namespace VestCtRN
 			//--	comodo supporto per debug e per raffittimenti lineari
 			private void RAFFITTIMENTO_LINEARE(bool abFlagIterpolatoPerInterpolato)
 			{
-				var pgTmp = ((poligonale[]) (System.Array.CreateInstance(typeof(poligonale), _iPoligonaleVNum * 2)));
+				var pgTmp = new poligonale[_iPoligonaleVNum * 2];
 				pgTmp[0] = gPoligonale[0];
 				var a = gPoligonale[1];
 				pgTmp[1] = a;
@@ -1982,13 +1982,13 @@ namespace VestCtRN
 
 		internal class tIndiciIsola
 		{
-			internal int[] iDerivatePrin = ((int[]) (System.Array.CreateInstance(typeof(int), 20)));
+			internal int[] iDerivatePrin = new int[20];
 			//--	cattura primo indice
-			internal int[] iDerivateLast = ((int[]) (System.Array.CreateInstance(typeof(int), 20)));
+			internal int[] iDerivateLast = new int[20];
 			//--	cattura dern indice
-			internal int[] iDerivateIndiciIsole = ((int[]) (System.Array.CreateInstance(typeof(int), 20)));
-			internal int[] xDerivate = ((int[]) (System.Array.CreateInstance(typeof(int), 20)));
-			internal int[] yDerivate = ((int[]) (System.Array.CreateInstance(typeof(int), 20)));
+			internal int[] iDerivateIndiciIsole = new int[20];
+			internal int[] xDerivate = new int[20];
+			internal int[] yDerivate = new int[20];
 			internal int iIniTaglio;
 			//--	indice punto inizio spezzatura
 			internal int iFinTaglio;
@@ -2026,9 +2026,9 @@ namespace VestCtRN
 		internal const double piTerzi = 1.0471975511965967;
 		internal const double piQuarti = 0.7853981633974475;
 		internal const double piTreQuarti = 2.3561944901923426;
-		internal const double piTreMezzi =3* 1.570796326794895;
-		internal const double piDoppio = 2 * 3.14159265358979;
-		internal const double piTriplo = 3 * 3.14159265358979;
+		internal const double piTreMezzi =3* piMezzi;
+		internal const double piDoppio = 2 * piGreco;
+		internal const double piTriplo = 3 * piGreco;
 
 		#endregion
 
