@@ -1741,7 +1741,7 @@ namespace VestCtRN
                                 this._sbr.Append("42\r\n");
                                 this._sbr.Append(intlFormat(0.5 * FlagsConversione.gdScala,"##.#"));
                                 this._sbr.Append("\r\n3\r\n");
-                                this._sbr.Append("FVG_SHP.SHX"); 
+                                this._sbr.Append(Global.gStrPathNameShx);
                                 this._sbr.Append("\r\n4");
                                 this._sbr.Append("\r\n\r\n0\r\n");
                             }

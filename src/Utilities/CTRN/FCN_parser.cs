@@ -552,7 +552,7 @@ namespace VestCtRN
                     {
                         _FlagsConversione_gOpt_storico = false;
                     }
-                    else if (b.Substring(2, 3) == "000")
+                    else if (b.Substring(2, 3) == Global.gcstrPrimoImpianto05)
                     {
                         _FlagsConversione_gOpt_storico = false;
                     }
@@ -569,7 +569,7 @@ namespace VestCtRN
                     {
                         _FlagsConversione_gOpt_storico = false;
                     }
-                    else if (b.Substring(2, 3) == "222")
+                    else if (b.Substring(2, 3) == Global.gcstrPrimoImpianto25)
                     {
                         _FlagsConversione_gOpt_storico = false;
                     }
@@ -593,14 +593,14 @@ namespace VestCtRN
                 }
                 if (_FlagsConversione_gb5000)
                 {
-                    _strLayPrimoImpianto = "000";
+                    _strLayPrimoImpianto = Global.gcstrPrimoImpianto05;
                     _sSemePathName = Path.Combine(_sSemePath, "Sim5000.dxf");
                     ss = slname.Substring(1, 6);
                     ss += cultPar;
                 }
                 else
                 {
-                    _strLayPrimoImpianto = "222";
+                    _strLayPrimoImpianto = Global.gcstrPrimoImpianto25;
                     _sSemePathName = Path.Combine(_sSemePath, "Sim25000.dxf");
                     ss = slname.Substring(3, 3);
                     ss += cultPar;
