@@ -229,12 +229,11 @@ namespace VestCtRN
             if (bCrealo) {
                 if (lrle == null) {
                     string lstrerr ;
-                    tRepertorioLayerEntry newRepertorioLayerEntry = new tRepertorioLayerEntry();
-                    newRepertorioLayerEntry.nome = aLayInfo.layerBase;
-                    newRepertorioLayerEntry.tipo = aLayInfo.tipo;
-                    newRepertorioLayerEntry.classe = aLayInfo.classe;
-                    newRepertorioLayerEntry.subClasse = aLayInfo.subClasse;
-                    lrle = newRepertorioLayerEntry;
+                    lrle = new tRepertorioLayerEntry();
+                    lrle.nome = aLayInfo.layerBase;
+                    lrle.tipo = aLayInfo.tipo;
+                    lrle.classe = aLayInfo.classe;
+                    lrle.subClasse = aLayInfo.subClasse;
                     switch (aLayInfo.tipo) {
                     case 'A':
                             Param.param_aree(ref lrle,aLayInfo.classe,aLayInfo.subClasse,_parentParser._geom.Pat);
@@ -1401,7 +1400,7 @@ namespace VestCtRN
                             lb = false;
                             LTyp.tipoShapeInsert lshape = lttn.shape;
                             this._sbr.Append("75\r\n");
-                            this._sbr.Append(lshape.shxId.ToString().Trim());
+                            this._sbr.Append(lshape.shxId.ToString());
                             this._sbr.Append("\r\n340\r\n");
                             if (giIdStyleShx <= 0) {
                                 giIdStyleShx = nextProgEntNum();
@@ -1447,8 +1446,7 @@ namespace VestCtRN
                 }
             } else {
                 if (FlagsConversione.gbOpt_NoStrane && FlagsConversione.gbR14 > 0) {
-                    string nomeTipoLineaTrovato = anom;
-                    switch (nomeTipoLineaTrovato) {
+                    switch (anom) {
                     case "BYLAYER":
                     case "BYBLOCK":
                     case "CONTINUOUS":
@@ -1493,7 +1491,7 @@ namespace VestCtRN
                         ld = ld + aDescrTratteggio.gTrt[i].a + aDescrTratteggio.gTrt[i].b;
                     }
                     this._sbr.Append("40\r\n");
-                    this._sbr.Append(intlFormat(ld, "#.###").ToString());
+                    this._sbr.Append(intlFormat(ld, "#.###"));
                     this._sbr.Append("\r\n");
                     for (int i = 1; i <= aDescrTratteggio.gTrt_n; i++) {
                         this._sbr.Append("49\r\n");
@@ -1900,10 +1898,10 @@ namespace VestCtRN
                 return int.Parse(value);
             } else {
                 int j = int.Parse(value.Substring(0, i));
-                double ret = (double)j;
+                double ret = j;
                 if (i > 0 && (i + 1) < value.Length) {
                     int k = int.Parse(value.Substring(i + 1));
-                    ret += k * (double)(Math.Pow(10, -(value.Length - i - 1)));
+                    ret += k * Math.Pow(10, -(value.Length - i - 1));
                 }
                 return ret;
             }

@@ -96,9 +96,8 @@ namespace VestCtRN
 			}
 			if( lagg == null )
 			{
-				tAggiornamento lAgg = new tAggiornamento() ;
-				lAgg.aggiornamento = atli.aggiornamento ;
-				lagg = lAgg ;
+				lagg = new tAggiornamento() ;
+				lagg.aggiornamento = atli.aggiornamento ;
 				_Aggiornamenti.Add( atli.aggiornamento, lagg ) ;
 			}
 

@@ -773,8 +773,7 @@ namespace VestCtRN
                         Global.strErrLog += aslMessaggi;
                         Global.strErrLogFileSingolo += aslMessaggi;
 
-                        btemp = false;
-                        return btemp;
+                        return false;
                     }
                 }
                 else
