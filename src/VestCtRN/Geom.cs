@@ -1671,7 +1671,7 @@ namespace VestCtRN
 							_DescrAreaFill.gArea_PatAngolo = ang_primo(n, ref p, 0);
 							break;
 					}
-					_ParentGeom.Pat.dxf_hatch(n, ref p, lay, out outACADHandlePline, out outACADHAndleHatch, _ParentGeom.Pat.gFVGPatInd[_DescrAreaFill.gArea_PatIndInd], p[1].X, p[1].Y, _DescrAreaFill.gArea_PatScala, _DescrAreaFill.gArea_PatAngolo, p[1].X, p[1].Y);
+					_ParentGeom.Pat.dxf_hatch(n, ref p, lay, out outACADHandlePline, out outACADHAndleHatch, _ParentGeom.Pat.gNORLEBEXPatInd[_DescrAreaFill.gArea_PatIndInd], p[1].X, p[1].Y, _DescrAreaFill.gArea_PatScala, _DescrAreaFill.gArea_PatAngolo, p[1].X, p[1].Y);
 				}
 				else
 				{

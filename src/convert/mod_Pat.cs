@@ -19,7 +19,6 @@ namespace VestCtRN
         //per ogni indice di campitura di Param (gArea_PatIndInd) la posizione del pattern in gPats, da FCN_parser.initNORLEBEX_grafismi:
         //il numero del pattern sono gli ultimi tre caratteri del nome (FVG05nnn, FVG25nnn); 0 e' la campitura piena
         internal int[] gNORLEBEXPatInd = new int[41];
-        internal int[] gFVGPatInd { get { return gNORLEBEXPatInd; } }
         private DXF_writer _DXF_writer;
 
         internal Pat(DXF_writer aDXF_writer)
@@ -86,7 +85,7 @@ namespace VestCtRN
             outACADHandlePline = _DXF_writer.nextProgEntNum();
             outACADHandleHatch = _DXF_writer.nextProgEntNum();
             tipoPat pat = gPats[iPat];
-            bool bPiena = iPat == gFVGPatInd[0];
+            bool bPiena = iPat == gNORLEBEXPatInd[0];
             IWriter lsbr = _DXF_writer.getEntityStringBuilder('A');
             lsbr.Append("0\r\nHATCH\r\n5\r\n");
             lsbr.Append(outACADHandleHatch.ToString("X"));
